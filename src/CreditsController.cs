@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CreditsController : MonoBehaviour
+{
+
+    public Button yourButton;
+
+    void Start()
+    {
+        // Fetches the Button component of the assigned button and wires the click handler once at
+        // start.
+        Button btn = yourButton.GetComponent<Button>();
+        btn.onClick.AddListener(TaskOnClick);
+    }
+
+    void TaskOnClick()
+    {
+        // credits has an empty body, so clicking does nothing.
+        menuHelper.credits();
+    }
+}

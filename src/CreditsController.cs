@@ -16,7 +16,7 @@ public class CreditsController : MonoBehaviour
 
     void TaskOnClick()
     {
-        // credits has an empty body, so clicking does nothing.
+        // credits loads the end scene, the final page.
         menuHelper.credits();
     }
 }

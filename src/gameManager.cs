@@ -9,6 +9,7 @@ public class gameManager : MonoBehaviour {
     public Canvas pauseMenuCanvas;
     public Canvas settingsMenuCanvas;
     public Canvas HUDCanvas;
+    public Canvas toolTipCanvas;
     public Sprite menuBackdrop;
     private float startCameraSize;
 
@@ -22,6 +23,7 @@ public class gameManager : MonoBehaviour {
         pauseMenuCanvas = Object.Instantiate(pauseMenuCanvas);
         settingsMenuCanvas = Object.Instantiate(settingsMenuCanvas);
         HUDCanvas = Object.Instantiate(HUDCanvas);
+        toolTipCanvas = Object.Instantiate(toolTipCanvas);
 
         menuHelper.helperPauseCanvas = pauseMenuCanvas;
         pauseMenuCanvas.GetComponent<Canvas>().enabled = false;
@@ -32,6 +34,7 @@ public class gameManager : MonoBehaviour {
         settingsMenuCanvas.GetComponent<Image>().sprite = menuBackdrop;
 
         HUDHelper.HUDCanvas = HUDCanvas;
+        HUDHelper.toolTipCanvas = toolTipCanvas;
 
         // Recorded once at start, before any debug zoom changes it.
         startCameraSize = Camera.main.orthographicSize;

@@ -50,6 +50,7 @@ public static class menuHelper
 
     public static void credits()
     {
+        SceneManager.LoadScene(endSceneName);
     }
 
     public static void exitSettings()

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -46,12 +47,7 @@ public static class Scenes
 
     static GameObject Ui(string name, GameObject parent, params Type[] types)
     {
-        GameObject g = Make(name, parent, typeof(RectTransform));
-        foreach (Type t in types)
-        {
-            g.AddComponent(t);
-        }
-        return g;
+        return Make(name, parent, types.Prepend(typeof(RectTransform)).ToArray());
     }
 
     /// <summary>A child with a Button that the controller's yourButton holds.</summary>

@@ -14,7 +14,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = Owner(original);
             Dictionary<object, object> map = new Dictionary<object, object>();
             GameObject copy = CopyTree(source, map);
             foreach (object o in map.Values.ToList())
@@ -41,8 +41,13 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            ((copy as GameObject) ?? ((Component)(Object)copy).gameObject).transform.position = position;
+            Owner(copy).transform.position = position;
             return copy;
+        }
+
+        static GameObject Owner(Object o)
+        {
+            return o as GameObject ?? ((Component)o).gameObject;
         }
 
         static GameObject CopyTree(GameObject source, Dictionary<object, object> map)

@@ -183,7 +183,8 @@ public static class Play
             Camera camera = g.GetComponent<Camera>();
             Animator animator = g.GetComponent<Animator>();
             SpriteRenderer sprite = g.GetComponent<SpriteRenderer>();
-            if (body == null && camera == null && animator == null)
+            bool tinted = sprite != null && sprite.color.ToString() != Color.white.ToString();
+            if (body == null && camera == null && animator == null && !tinted)
             {
                 continue;
             }
@@ -192,7 +193,7 @@ public static class Play
             s.Append(camera != null ? " size " + camera.orthographicSize : "");
             s.Append(animator != null && !animator.enabled ? " animator off" : "");
             s.Append(animator != null ? string.Concat(flags.Where(animator.GetBool).Select(f => " " + f)) : "");
-            s.Append(sprite != null && sprite.color.ToString() != Color.white.ToString() ? " colour " + sprite.color : "");
+            s.Append(tinted ? " colour " + sprite.color : "");
             s.AppendLine();
         }
         return s.ToString();

@@ -139,7 +139,7 @@ public static class Scenes
         GameObject enemy = Put("Enemy", 10, 5, typeof(Enemy), typeof(Rigidbody2D), typeof(BoxCollider2D));
         enemy.tag = "Enemy";
         GameObject enemyBody = Make("Body", enemy, typeof(Animator), typeof(SpriteRenderer));
-        Make("Head", enemyBody);
+        Make("Head", enemyBody, typeof(SpriteRenderer));
         Make("Spear", Make("Hand", Make("Arm", enemyBody)), typeof(Spikes), typeof(BoxCollider2D));
         Make("Fire", enemy, typeof(ParticleSystem));
 

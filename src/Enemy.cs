@@ -131,7 +131,7 @@ public class Enemy : MonoBehaviour
                 bodyColor.g = bodyColor.g - 0.003f;
                 bodyColor.b = bodyColor.b - 0.003f;
                 transform.GetComponentInChildren<SpriteRenderer>().color = bodyColor;
-                SpriteRenderer[] renderers = transform.GetChild(0).GetComponents<SpriteRenderer>();
+                SpriteRenderer[] renderers = transform.GetChild(0).GetComponentsInChildren<SpriteRenderer>();
                 foreach (SpriteRenderer r in renderers)
                 {
                     r.color = bodyColor;

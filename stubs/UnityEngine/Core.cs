@@ -115,6 +115,11 @@ namespace UnityEngine
             return found;
         }
 
+        public T[] GetComponentsInChildren<T>()
+        {
+            return GetComponents<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
+        }
+
         public void SendMessage(string methodName, object value)
         {
             foreach (MonoBehaviour b in GetComponents<MonoBehaviour>()) b.Call(methodName, value);
@@ -136,6 +141,7 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
     }
 
     public class Behaviour : Component

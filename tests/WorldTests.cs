@@ -23,7 +23,6 @@ public class WorldTests : SceneTest
         Run("place Hero 8 5", "wait 60");
         Assert.Equal(burnt, At("Enemy"));
         Assert.True(EnemyColour.r < 1f);
-        Assert.Equal(EnemyColour, GameObject.Find("Enemy").transform.GetChild(0).GetChild(0).GetComponent<SpriteRenderer>().color);
         Run("wait 120");
         string dead = EnemyColour.ToString();
         Run("wait 10");

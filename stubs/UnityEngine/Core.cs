@@ -106,13 +106,7 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
-            T found = GetComponent<T>();
-            foreach (Transform child in transform.children)
-            {
-                if (found != null) break;
-                found = child.gameObject.GetComponentInChildren<T>();
-            }
-            return found;
+            return GetComponentsInChildren<T>().FirstOrDefault();
         }
 
         public T[] GetComponentsInChildren<T>()

@@ -10,21 +10,21 @@ public class FullScreenController : MonoBehaviour
 
     void Start()
     {
-        Toggle btn = yourToggle.GetComponent<Toggle>();
+        Toggle toggle = yourToggle.GetComponent<Toggle>();
         // The listener is added before isOn is set below, so syncing the toggle also calls
         // TaskOnSelect.
-        btn.onValueChanged.AddListener(delegate
+        toggle.onValueChanged.AddListener(delegate
         {
-            TaskOnSelect(btn.isOn);
+            TaskOnSelect(toggle.isOn);
         });
         // Shows the current screen mode when the menu opens.
         if (Screen.fullScreen)
         {
-            btn.isOn = true;
+            toggle.isOn = true;
         }
         else
         {
-            btn.isOn = false;
+            toggle.isOn = false;
         }
     }
 
